@@ -1,0 +1,16 @@
+using System;
+using System.IO;
+namespace Logger
+{
+    public class MyClass
+    {
+        public void Write(string Text)
+        {
+            StreamWriter myfile = new StreamWriter("./Log.txt", true);
+            myfile.WriteLine(DateTime.Now.ToLongDateString().ToString() + " " + Text);
+            myfile.Close();
+            myfile.Dispose();
+        }
+
+    }
+}
