@@ -1,0 +1,2 @@
+CREATE TABLE Hash (HashCode TEXT);
+CREATE TABLE Blacklist (EXEName TEXT);
