@@ -28,12 +28,10 @@ public class Tests {
 	
 	[Fact]
 	public void CheckFile() {
-		string f = Path.GetTempFileName();
-		File.WriteAllText(f, "bad");
+		string f = Environment.ProcessPath;
 		OleDbConnection Con = Db("Hash", string.Concat(MD5.HashData(File.ReadAllBytes(f))));
 		Assert.True(new AVFunctions().CheckFile(f, Con));
-		File.WriteAllText(f, "good");
-		Assert.False(new AVFunctions().CheckFile(f, Con));
+		Assert.False(new AVFunctions().CheckFile(Path.GetTempFileName(), Con));
 	}
 	
 	[Fact]

@@ -11,7 +11,7 @@ namespace Haze_AV {
 		
 		public byte[] ReadFile(string Path) {
 			System.Security.Cryptography.MD5 Read = new System.Security.Cryptography.MD5CryptoServiceProvider();
-			using (System.IO.FileStream Infile = new System.IO.FileStream(Path, System.IO.FileMode.Open)) {
+			using (System.IO.FileStream Infile = new System.IO.FileStream(Path, System.IO.FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) {
 				byte[] w = Read.ComputeHash(Infile);
 				return w;
 			}
