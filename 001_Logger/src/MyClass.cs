@@ -6,7 +6,7 @@ namespace Logger
     {
         public void Write(string Text)
         {
-            StreamWriter myfile = new StreamWriter("./Log.txt", true);
+            using StreamWriter myfile = new StreamWriter("./Log.txt", true);
             myfile.WriteLine(DateTime.Now.ToLongDateString().ToString() + " " + Text);
             myfile.Close();
             myfile.Dispose();
