@@ -19,7 +19,7 @@ public class Tests {
 		OleDbConnection Con = new OleDbConnection("Data Source=" + Path.GetTempFileName());
 		Con.Open();
 		var cmd = Con.CreateCommand();
-		cmd.CommandText = File.ReadAllText("../../../../002_HazeAV/Schema.sql") + "Insert Into " + Table + " Values ($v)";
+		cmd.CommandText = File.ReadAllText("../../../../Haze_AV/Schema.sql") + "Insert Into " + Table + " Values ($v)";
 		cmd.Parameters.AddWithValue("$v", Value);
 		cmd.ExecuteNonQuery();
 		Con.Close();
