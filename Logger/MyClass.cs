@@ -7,7 +7,7 @@ namespace Logger
         public void Write(string Text)
         {
             using StreamWriter myfile = new StreamWriter("./Log.txt", true);
-            myfile.WriteLine(DateTime.Now.ToLongDateString().ToString() + " " + Text);
+            myfile.WriteLine(DateTime.Now.ToLongDateString() + " " + Text);
             myfile.Close();
             myfile.Dispose();
         }
