@@ -10,10 +10,9 @@ namespace Haze_AV {
 		private string sPath;
 		
 		public byte[] ReadFile(string Path) {
-			System.Security.Cryptography.MD5 Read = new System.Security.Cryptography.MD5CryptoServiceProvider();
-			using (System.IO.FileStream Infile = new System.IO.FileStream(Path, System.IO.FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) {
-				byte[] w = Read.ComputeHash(Infile);
-				return w;
+			System.Security.Cryptography.MD5 Md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
+			using (FileStream Infile = new FileStream(Path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) {
+				return Md5.ComputeHash(Infile);
 			}
 		}
 		
